@@ -10,6 +10,21 @@ namespace LivingWorldDX
         Max
     }
 
+    /// <summary>
+    /// FCColor hue columns, by the palette colour each one holds.
+    /// </summary>
+    internal enum Color
+    {
+        White = 0,
+        Navy = 1,
+        Blue = 2,
+        Red = 6,
+        Orange = 7,
+        Yellow = 8,
+        Green = 10,
+        Cyan = 12
+    }
+
     internal enum Biome
     {
         none,

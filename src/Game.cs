@@ -1,4 +1,3 @@
-using CF;
 using DxLibDLL;
 using static LivingWorldDX.Macro;
 

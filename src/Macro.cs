@@ -148,6 +148,18 @@ namespace LivingWorldDX
         }
 
         /// <summary>
+        /// The first element is the highest bit, e.g. { …, Left, Right, Down, Up } gives Left 8,
+        /// Right 4, Down 2, Up 1.
+        /// </summary>
+        internal static byte BitsToByte(this bool[] bits)
+        {
+            byte result = 0;
+            foreach (bool bit in bits)
+                result = (byte)(result << 1 | (bit ? 1 : 0));
+            return result;
+        }
+
+        /// <summary>
         /// 下記写像
         /// </summary>
         internal static bool NearCheck(int j, int i, int a, Angle check, Func<Area, int, bool> func)

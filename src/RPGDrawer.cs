@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using CF;
 using DxLibDLL;
 using static LivingWorldDX.Macro;
 

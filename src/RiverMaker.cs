@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using CF;
 using static LivingWorldDX.Macro;
 
 namespace LivingWorldDX

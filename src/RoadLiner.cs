@@ -1,4 +1,3 @@
-using CF;
 using System.Collections.Generic;
 using System.Linq;
 using static LivingWorldDX.Macro;

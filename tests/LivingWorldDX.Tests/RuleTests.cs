@@ -1,0 +1,38 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace LivingWorldDX.Tests
+{
+    public class RuleTests
+    {
+        [Fact]
+        public void NearCheck4SetsLeftRightDownUpAsEightFourTwoOne()
+        {
+            new World();
+            Func<Area, bool> marked = a => a.isSea;
+            Assert.Equal(0, Macro.NearCheck4(10, 10, marked));
+            World.areas[9, 10].isSea = true;
+            Assert.Equal(8, Macro.NearCheck4(10, 10, marked));
+            World.areas[11, 10].isSea = true;
+            Assert.Equal(12, Macro.NearCheck4(10, 10, marked));
+            World.areas[10, 11].isSea = true;
+            Assert.Equal(14, Macro.NearCheck4(10, 10, marked));
+            World.areas[10, 9].isSea = true;
+            Assert.Equal(15, Macro.NearCheck4(10, 10, marked));
+        }
+
+        [Fact]
+        public void NamingGivesLengthKanaFromTheAskedVowels()
+        {
+            var random = new Random(1);
+            for (int length = 2; length < 6; length++)
+            {
+                var name = Naming.Run(length, random);
+                Assert.Equal(length, name.Length);
+                Assert.All(name, c => Assert.InRange(c, 'ぁ', 'ゖ'));
+            }
+            Assert.All(Naming.Run(40, random, 1), c => Assert.Contains(c, "あかさたなはまらがざ"));
+        }
+    }
+}
