@@ -48,68 +48,66 @@ namespace LivingWorldDX
             {
                 CasDivHandle[i] = new int[16];
                 // Each sheet is split into 16 pieces of 8x8 pixels, laid out 4 across by 4 down.
-                if (i == 0) DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\拡張赤城.bmp", 16, 4, 4, 8, 8, CasDivHandle[i]);
-                else if (i == 1) DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\拡張黄城.bmp", 16, 4, 4, 8, 8, CasDivHandle[i]);
-                else if (i == 2) DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\拡張緑城.bmp", 16, 4, 4, 8, 8, CasDivHandle[i]);
-                else if (i == 3) DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\拡張青城.bmp", 16, 4, 4, 8, 8, CasDivHandle[i]);
-                else DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\拡張白城.bmp", 16, 4, 4, 8, 8, CasDivHandle[i]);
+                if (i == 0) DX.LoadDivGraph(@"img\拡張赤城.bmp", 16, 4, 4, 8, 8, CasDivHandle[i]);
+                else if (i == 1) DX.LoadDivGraph(@"img\拡張黄城.bmp", 16, 4, 4, 8, 8, CasDivHandle[i]);
+                else if (i == 2) DX.LoadDivGraph(@"img\拡張緑城.bmp", 16, 4, 4, 8, 8, CasDivHandle[i]);
+                else if (i == 3) DX.LoadDivGraph(@"img\拡張青城.bmp", 16, 4, 4, 8, 8, CasDivHandle[i]);
+                else DX.LoadDivGraph(@"img\拡張白城.bmp", 16, 4, 4, 8, 8, CasDivHandle[i]);
             }
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\側道.bmp", 16, 4, 4, 8, 8, RoaDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\砂側道.bmp", 16, 4, 4, 8, 8, DRoDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\雪側道.bmp", 16, 4, 4, 8, 8, SRoDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\魔側道.bmp", 16, 4, 4, 8, 8, ERoDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\海岸海.bmp", 16, 4, 4, 8, 8, SeaDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\海岸深海.bmp", 16, 4, 4, 8, 8, DepDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\海岸浅海.bmp", 16, 4, 4, 8, 8, SlfDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\海岸川.bmp", 16, 4, 4, 8, 8, RivDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\海岸魔川.bmp", 16, 4, 4, 8, 8, ERiDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\崖山.bmp", 16, 4, 4, 8, 8, MtnDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\崖砂山.bmp", 16, 4, 4, 8, 8, DMtDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\崖雪山.bmp", 16, 4, 4, 8, 8, SMtDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\崖魔山.bmp", 16, 4, 4, 8, 8, EMtDivHandle);
+            DX.LoadDivGraph(@"img\側道.bmp", 16, 4, 4, 8, 8, RoaDivHandle);
+            DX.LoadDivGraph(@"img\砂側道.bmp", 16, 4, 4, 8, 8, DRoDivHandle);
+            DX.LoadDivGraph(@"img\雪側道.bmp", 16, 4, 4, 8, 8, SRoDivHandle);
+            DX.LoadDivGraph(@"img\魔側道.bmp", 16, 4, 4, 8, 8, ERoDivHandle);
+            DX.LoadDivGraph(@"img\海岸海.bmp", 16, 4, 4, 8, 8, SeaDivHandle);
+            DX.LoadDivGraph(@"img\海岸深海.bmp", 16, 4, 4, 8, 8, DepDivHandle);
+            DX.LoadDivGraph(@"img\海岸浅海.bmp", 16, 4, 4, 8, 8, SlfDivHandle);
+            DX.LoadDivGraph(@"img\海岸川.bmp", 16, 4, 4, 8, 8, RivDivHandle);
+            DX.LoadDivGraph(@"img\海岸魔川.bmp", 16, 4, 4, 8, 8, ERiDivHandle);
+            DX.LoadDivGraph(@"img\崖山.bmp", 16, 4, 4, 8, 8, MtnDivHandle);
+            DX.LoadDivGraph(@"img\崖砂山.bmp", 16, 4, 4, 8, 8, DMtDivHandle);
+            DX.LoadDivGraph(@"img\崖雪山.bmp", 16, 4, 4, 8, 8, SMtDivHandle);
+            DX.LoadDivGraph(@"img\崖魔山.bmp", 16, 4, 4, 8, 8, EMtDivHandle);
             // The tower sheets are one column of three 8x8 pieces.
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\塔.bmp", 3, 1, 3, 8, 8, TwrDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\海塔.bmp", 3, 1, 3, 8, 8, ATwDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\雪塔.bmp", 3, 1, 3, 8, 8, STwDivHandle);
-            DX.LoadDivGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\魔塔.bmp", 3, 1, 3, 8, 8, ETwDivHandle);
+            DX.LoadDivGraph(@"img\塔.bmp", 3, 1, 3, 8, 8, TwrDivHandle);
+            DX.LoadDivGraph(@"img\海塔.bmp", 3, 1, 3, 8, 8, ATwDivHandle);
+            DX.LoadDivGraph(@"img\雪塔.bmp", 3, 1, 3, 8, 8, STwDivHandle);
+            DX.LoadDivGraph(@"img\魔塔.bmp", 3, 1, 3, 8, 8, ETwDivHandle);
 
 
 
-            EMtHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\魔山.bmp");
-            EHMHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\魔高山.bmp");
-            ERiHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\魔川.bmp");
-            EBrHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\魔橋.bmp");
-            ESeHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\魔海.bmp");
-            EDeHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\魔原.bmp");
-            EViHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\魔村.bmp");
-            ECaHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\魔城.bmp");
-            SeaHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\海.bmp");
-            DepHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\深海.bmp");
-            SlfHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\浅海.bmp");
-            IceHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\海氷.bmp");
-            ACaHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\海城.bmp");
-            SHMHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\雪高山.bmp");
-            SMtHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\雪山.bmp");
-            SViHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\雪村.bmp");
-            SCaHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\雪城.bmp");
-            HMtHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\高山.bmp");
-            MtnHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\山.bmp");
-            DHMHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\砂高山.bmp");
-            DMtHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\砂山.bmp");
-            DesHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\砂漠.bmp");
-            DViHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\砂村.bmp");
-            ForHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\森林.bmp");
-            ConHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\針葉樹林.bmp");
-            SnwHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\雪原.bmp");
-            // This path is relative, so it is resolved against the working directory and not the
-            // image folder.
-            GrsHandle = DX.LoadGraph("草原.bmp");
-            TrpHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\熱帯雨林.bmp");
-            RivHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\川.bmp");
-            BrgHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\橋.bmp");
-            CasHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\城.bmp");
-            VilHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\村.bmp");
-            BrvHandle = DX.LoadGraph(@"C:\Users\zalsabex\Documents\LivingWorldDX\img\キャラ\ゆうしゃ.bmp");
+            EMtHandle = DX.LoadGraph(@"img\魔山.bmp");
+            EHMHandle = DX.LoadGraph(@"img\魔高山.bmp");
+            ERiHandle = DX.LoadGraph(@"img\魔川.bmp");
+            EBrHandle = DX.LoadGraph(@"img\魔橋.bmp");
+            ESeHandle = DX.LoadGraph(@"img\魔海.bmp");
+            EDeHandle = DX.LoadGraph(@"img\魔原.bmp");
+            EViHandle = DX.LoadGraph(@"img\魔村.bmp");
+            ECaHandle = DX.LoadGraph(@"img\魔城.bmp");
+            SeaHandle = DX.LoadGraph(@"img\海.bmp");
+            DepHandle = DX.LoadGraph(@"img\深海.bmp");
+            SlfHandle = DX.LoadGraph(@"img\浅海.bmp");
+            IceHandle = DX.LoadGraph(@"img\海氷.bmp");
+            ACaHandle = DX.LoadGraph(@"img\海城.bmp");
+            SHMHandle = DX.LoadGraph(@"img\雪高山.bmp");
+            SMtHandle = DX.LoadGraph(@"img\雪山.bmp");
+            SViHandle = DX.LoadGraph(@"img\雪村.bmp");
+            SCaHandle = DX.LoadGraph(@"img\雪城.bmp");
+            HMtHandle = DX.LoadGraph(@"img\高山.bmp");
+            MtnHandle = DX.LoadGraph(@"img\山.bmp");
+            DHMHandle = DX.LoadGraph(@"img\砂高山.bmp");
+            DMtHandle = DX.LoadGraph(@"img\砂山.bmp");
+            DesHandle = DX.LoadGraph(@"img\砂漠.bmp");
+            DViHandle = DX.LoadGraph(@"img\砂村.bmp");
+            ForHandle = DX.LoadGraph(@"img\森林.bmp");
+            ConHandle = DX.LoadGraph(@"img\針葉樹林.bmp");
+            SnwHandle = DX.LoadGraph(@"img\雪原.bmp");
+            GrsHandle = DX.LoadGraph(@"img\草原.bmp");
+            TrpHandle = DX.LoadGraph(@"img\熱帯雨林.bmp");
+            RivHandle = DX.LoadGraph(@"img\川.bmp");
+            BrgHandle = DX.LoadGraph(@"img\橋.bmp");
+            CasHandle = DX.LoadGraph(@"img\城.bmp");
+            VilHandle = DX.LoadGraph(@"img\村.bmp");
+            BrvHandle = DX.LoadGraph(@"img\キャラ\ゆうしゃ.bmp");
         }
 
 

@@ -253,8 +253,12 @@ namespace DxLibDLL
             if (!graphs.TryGetValue(grHandle, out var graph))
                 return -1;
             var g = Drawing();
+            var place = new Rectangle(x, y, graph.Width, graph.Height);
             g.CompositingMode = transFlag == TRUE ? CompositingMode.SourceOver : CompositingMode.SourceCopy;
-            g.DrawImage(graph, new Rectangle(x, y, graph.Width, graph.Height));
+            // The clip keeps a copy from clearing the screen outside the graph.
+            g.SetClip(place);
+            g.DrawImage(graph, place);
+            g.ResetClip();
             return 0;
         }
 
