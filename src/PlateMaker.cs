@@ -12,9 +12,10 @@ namespace LivingWorldDX
                 bool flag = i < 5;
                 float speed = (float)rand.NextDouble();
                 Vector centor = new Vector(rand.Next(World.areas.GetLength(0)), rand.Next(World.areas.GetLength(1)));
+                while (World.areas[centor.X, centor.Y].plateNumber != null)
+                    centor = new Vector(rand.Next(World.areas.GetLength(0)), rand.Next(World.areas.GetLength(1)));
                 World.plates[i] = new Plate(flag, speed, centor, Naming.Run(rand.Next(2, 6), rand, 3));
-                // Seeds the fill; two plates drawn on the same cell leave the later index there,
-                // and the earlier plate may never appear.
+                // Seeds the fill, each plate on a cell of its own.
                 World.areas[centor.X, centor.Y].plateNumber = i;
 
             }

@@ -34,5 +34,17 @@ namespace LivingWorldDX.Tests
             }
             Assert.All(Naming.Run(40, random, 1), c => Assert.Contains(c, "あかさたなはまらがざ"));
         }
+
+        [Fact]
+        public void EveryPlateIsSeededOnACellOfItsOwn()
+        {
+            for (int n = 0; n < 300; n++)
+            {
+                new World();
+                PlateMaker.Run();
+                var seeded = World.areas.Cast<Area>().Where(a => a.plateNumber != null).Select(a => a.plateNumber.Value);
+                Assert.Equal(Enumerable.Range(0, 15), seeded.OrderBy(p => p));
+            }
+        }
     }
 }
