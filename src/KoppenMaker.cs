@@ -22,9 +22,9 @@ namespace LivingWorldDX {
 			// 295.15 is 22 °C.
 			if (World.areas[x, y].temperature.Max() < 283.15f) {
 				if (World.areas[x, y].temperature.Max() <= 273.15f)
-					return Koppen.ET;
-				else
 					return Koppen.EF;
+				else
+					return Koppen.ET;
 			} else if (World.areas[x, y].temperature.Min() >= 291.15f) {/*Aw-typeをつくる*/
 				// For example, with a yearly mean of 100 the threshold is 100 − 0.04 × 100 = 96.
 				if (World.areas[x, y].rainfall.Min() >= 60f)
@@ -45,7 +45,7 @@ namespace LivingWorldDX {
 					if (BCheck(World.areas[x, y], RainType.f)) return BClass(World.areas[x, y], RainType.f);
 					else if (World.areas[x, y].temperature.Max() >= 295.15f)
 						return Koppen.Cfa;
-					else if (World.areas[x, y].temperature.Count(s => s >= 10f) > 4)//10.0は月平均気温
+					else if (World.areas[x, y].temperature.Count(s => s >= 283.15f) > 4)//10℃(283.15K)は月平均気温
 						return Koppen.Cfb;
 					else return Koppen.Cfc;
 				} else if (World.areas[x, y].temperature[a] < World.areas[x, y].temperature.Average()
@@ -54,7 +54,7 @@ namespace LivingWorldDX {
 					if (BCheck(World.areas[x, y], RainType.s)) return BClass(World.areas[x, y], RainType.s);
 					else if (World.areas[x, y].temperature.Max() >= 295.15f)
 						return Koppen.Csa;
-					else if (World.areas[x, y].temperature.Count(s => s >= 10f) > 4)//10.0は月平均気温
+					else if (World.areas[x, y].temperature.Count(s => s >= 283.15f) > 4)//10℃(283.15K)は月平均気温
 						return Koppen.Csb;
 					else return Koppen.Csc;
 
@@ -62,7 +62,7 @@ namespace LivingWorldDX {
 					if (BCheck(World.areas[x, y], RainType.w)) return BClass(World.areas[x, y], RainType.w);
 					else if (World.areas[x, y].temperature.Max() >= 295.15f)
 						return Koppen.Cwa;
-					else if (World.areas[x, y].temperature.Count(s => s >= 10f) > 4)//10.0は月平均気温
+					else if (World.areas[x, y].temperature.Count(s => s >= 283.15f) > 4)//10℃(283.15K)は月平均気温
 						return Koppen.Cwb;
 					else return Koppen.Cwc;
 				}
@@ -73,7 +73,7 @@ namespace LivingWorldDX {
 					if (BCheck(World.areas[x, y], RainType.f)) return BClass(World.areas[x, y], RainType.f);
 					else if (World.areas[x, y].temperature.Max() >= 295.15f)
 						return Koppen.Dfa;
-					else if (World.areas[x, y].temperature.Count(s => s >= 10f) > 4)//10.0は月平均気温
+					else if (World.areas[x, y].temperature.Count(s => s >= 283.15f) > 4)//10℃(283.15K)は月平均気温
 						return Koppen.Dfb;
 					else return Koppen.Dfc;
 				} else if (World.areas[x, y].temperature[a] < World.areas[x, y].temperature.Average()
@@ -82,7 +82,7 @@ namespace LivingWorldDX {
 					if (BCheck(World.areas[x, y], RainType.s)) return BClass(World.areas[x, y], RainType.s);
 					else if (World.areas[x, y].temperature.Max() >= 295.15f)
 						return Koppen.Dsa;
-					else if (World.areas[x, y].temperature.Count(s => s >= 10f) > 4)//10.0は月平均気温
+					else if (World.areas[x, y].temperature.Count(s => s >= 283.15f) > 4)//10℃(283.15K)は月平均気温
 						return Koppen.Dsb;
 					else return Koppen.Dsc;
 
@@ -90,7 +90,7 @@ namespace LivingWorldDX {
 					if (BCheck(World.areas[x, y], RainType.w)) return BClass(World.areas[x, y], RainType.w);
 					else if (World.areas[x, y].temperature.Max() >= 295.15f)
 						return Koppen.Dwa;
-					else if (World.areas[x, y].temperature.Count(s => s >= 10f) > 4)//10.0は月平均気温
+					else if (World.areas[x, y].temperature.Count(s => s >= 283.15f) > 4)//10℃(283.15K)は月平均気温
 						return Koppen.Dwb;
 					else return Koppen.Dwc;
 				}

@@ -213,8 +213,7 @@ class Vector {
     public static Vector operator *(int left, Vector right) => new Vector(right.X * left, right.Y * left);
     public static Vector operator /(Vector left, int right) => new Vector(left.X / right, left.Y / right);
     /// <summary>
-    /// Equals compares references, so two vectors with equal coordinates are only == when they are
-    /// the same object.
+    /// Equals compares coordinates, so two vectors with equal X and Y are ==.
     /// </summary>
     public static bool operator ==(Vector left, Vector right) {
         if ((object)right == null) {
@@ -233,7 +232,7 @@ class Vector {
     public override bool Equals(object obj) {
         if (Object.ReferenceEquals(this, obj))
             return true;
-        return false;
+        return obj is Vector other && X == other.X && Y == other.Y;
     }
 
 }

@@ -56,8 +56,8 @@ static class WindMaker {
     /// size of its wind component. Example: own 280 K, east wind 0.5 with the east tile at 290 K,
     /// other components 0: (280 + 145) / 1.5 ≈ 283.3 K. The divisor is never below 1.
     /// </summary>
-    private static float WindEffect(int j, int i, int month) {
-        var output = World.areas[j, i].temperature[month];
+    private static float WindEffect(int i, int j, int month) {
+        var output = World.areas[i, j].temperature[month];
         var amount = 1f;
         // A positive component draws from the east, upper (y − 1) or left (x − 1) neighbour; a
         // negative one draws from the opposite side.
