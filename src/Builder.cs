@@ -23,9 +23,8 @@ namespace LivingWorldDX
                 var maximumPos = World.plates[i].contains[Array.IndexOf(heights, heights.Max())];
                 var lower = maximumPos;
                 if (!(World.plates[i].isOcean)) {
-                    // random.Next is evaluated on every pass, so the step limit is redrawn each
-                    // iteration rather than fixed once.
-                    for(int k = 0; k < random.Next(4, 30); k++)
+                    // The step limit is drawn once, from 4 to 29.
+                    for(int k = 0, limit = random.Next(4, 30); k < limit; k++)
                     {
                         var next = RiverMaker.Lower(lower);
                         // Stops before stepping into sea, so the castle site always stays on land.
@@ -84,9 +83,9 @@ namespace LivingWorldDX
                 }
                 for (int j = 0; j < length; j++)
                 {
-                    // Offsets by the whole length while point also moves left each step, and sets
-                    // tiles without the river or sea check applied above.
-                    World.areas[(point + Vector.Left * length).X, point.Y].isVillage = true;
+                    // Marks the length tiles left of the start one by one, without the river or
+                    // sea check applied above.
+                    World.areas[(point + Vector.Left).X, point.Y].isVillage = true;
                     point += Vector.Left;
                 }
             }

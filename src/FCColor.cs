@@ -72,7 +72,7 @@ namespace LivingWorldDX
                     case 9:
                         return DX.GetColor(0, 151, 0);
                     case 10:
-                        return DX.GetColor(0, 71, 0);
+                        return DX.GetColor(0, 171, 0);
                     case 11:
                         return DX.GetColor(0, 147, 59);
                     case 12:

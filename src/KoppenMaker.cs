@@ -26,11 +26,11 @@ namespace LivingWorldDX {
 				else
 					return Koppen.ET;
 			} else if (World.areas[x, y].temperature.Min() >= 291.15f) {/*Aw-typeをつくる*/
-				// For example, with a yearly mean of 100 the threshold is 100 − 0.04 × 100 = 96.
+				// For example, with a yearly total of 1500 the threshold is 100 − 0.04 × 1500 = 40.
 				if (World.areas[x, y].rainfall.Min() >= 60f)
 					if (BCheck(World.areas[x, y], RainType.f)) return BClass(World.areas[x, y], RainType.f);
 					else return Koppen.Af;
-				else if (World.areas[x, y].rainfall.Min() > 100.0 - 0.04 * World.areas[x, y].rainfall.Average())
+				else if (World.areas[x, y].rainfall.Min() > 100.0 - 0.04 * World.areas[x, y].rainfall.Sum())
 					if (BCheck(World.areas[x, y], RainType.s)) return BClass(World.areas[x, y], RainType.s);
 					else return Koppen.Am;
 				else
@@ -42,12 +42,12 @@ namespace LivingWorldDX {
 				int a = Array.IndexOf(World.areas[x, y].rainfall, World.areas[x, y].rainfall.Max());
 				if (World.areas[x, y].temperature[a] >= World.areas[x, y].temperature.Average()
 					&& 10f * World.areas[x, y].rainfall.Min() <= World.areas[x, y].rainfall.Max()) {
-					if (BCheck(World.areas[x, y], RainType.f)) return BClass(World.areas[x, y], RainType.f);
+					if (BCheck(World.areas[x, y], RainType.w)) return BClass(World.areas[x, y], RainType.w);
 					else if (World.areas[x, y].temperature.Max() >= 295.15f)
-						return Koppen.Cfa;
+						return Koppen.Cwa;
 					else if (World.areas[x, y].temperature.Count(s => s >= 283.15f) > 4)//10℃(283.15K)は月平均気温
-						return Koppen.Cfb;
-					else return Koppen.Cfc;
+						return Koppen.Cwb;
+					else return Koppen.Cwc;
 				} else if (World.areas[x, y].temperature[a] < World.areas[x, y].temperature.Average()
 					&& 3f * World.areas[x, y].rainfall.Min() <= World.areas[x, y].rainfall.Max()
 					&& World.areas[x, y].rainfall.Min() < 30f) {
@@ -59,23 +59,23 @@ namespace LivingWorldDX {
 					else return Koppen.Csc;
 
 				} else {
-					if (BCheck(World.areas[x, y], RainType.w)) return BClass(World.areas[x, y], RainType.w);
+					if (BCheck(World.areas[x, y], RainType.f)) return BClass(World.areas[x, y], RainType.f);
 					else if (World.areas[x, y].temperature.Max() >= 295.15f)
-						return Koppen.Cwa;
+						return Koppen.Cfa;
 					else if (World.areas[x, y].temperature.Count(s => s >= 283.15f) > 4)//10℃(283.15K)は月平均気温
-						return Koppen.Cwb;
-					else return Koppen.Cwc;
+						return Koppen.Cfb;
+					else return Koppen.Cfc;
 				}
 			} else {
 				int a = Array.IndexOf(World.areas[x, y].rainfall, World.areas[x, y].rainfall.Max());
 				if (World.areas[x, y].temperature[a] >= World.areas[x, y].temperature.Average()
 					&& 10f * World.areas[x, y].rainfall.Min() <= World.areas[x, y].rainfall.Max()) {
-					if (BCheck(World.areas[x, y], RainType.f)) return BClass(World.areas[x, y], RainType.f);
+					if (BCheck(World.areas[x, y], RainType.w)) return BClass(World.areas[x, y], RainType.w);
 					else if (World.areas[x, y].temperature.Max() >= 295.15f)
-						return Koppen.Dfa;
+						return Koppen.Dwa;
 					else if (World.areas[x, y].temperature.Count(s => s >= 283.15f) > 4)//10℃(283.15K)は月平均気温
-						return Koppen.Dfb;
-					else return Koppen.Dfc;
+						return Koppen.Dwb;
+					else return Koppen.Dwc;
 				} else if (World.areas[x, y].temperature[a] < World.areas[x, y].temperature.Average()
 					&& 3f * World.areas[x, y].rainfall.Min() <= World.areas[x, y].rainfall.Max()
 					&& World.areas[x, y].rainfall.Min() < 30f) {
@@ -87,12 +87,12 @@ namespace LivingWorldDX {
 					else return Koppen.Dsc;
 
 				} else {
-					if (BCheck(World.areas[x, y], RainType.w)) return BClass(World.areas[x, y], RainType.w);
+					if (BCheck(World.areas[x, y], RainType.f)) return BClass(World.areas[x, y], RainType.f);
 					else if (World.areas[x, y].temperature.Max() >= 295.15f)
-						return Koppen.Dwa;
+						return Koppen.Dfa;
 					else if (World.areas[x, y].temperature.Count(s => s >= 283.15f) > 4)//10℃(283.15K)は月平均気温
-						return Koppen.Dwb;
-					else return Koppen.Dwc;
+						return Koppen.Dfb;
+					else return Koppen.Dfc;
 				}
 			}
 		}
@@ -177,14 +177,14 @@ namespace LivingWorldDX {
 		}
 		private static Koppen BClass(Area area, RainType a) {
 			// The desert limit is half of the BCheck limit for the same rain type. For example, a
-			// mean of 20 °C with type f gives 10 × 27 / 2 = 135.
+			// mean of 20 °C with type f gives 10 × 27 = 270.
 			bool checkBAll = false;
 			if (a == RainType.f)
-				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - 273.15f + 7) / 2f) checkBAll = true;
+				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - 273.15f + 7)) checkBAll = true;
 			if (a == RainType.w)
-				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - 273.15f + 14) / 2f) checkBAll = true;
+				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - 273.15f + 14)) checkBAll = true;
 			if (a == RainType.s)
-				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - 273.15f) / 2f) checkBAll = true;
+				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - 273.15f)) checkBAll = true;
 
 			if (checkBAll) {
 				// Hot and cold dry classes are split at a yearly mean of 18 °C.

@@ -11,15 +11,16 @@ namespace LivingWorldDX
         Func<Area, Area, Area> insert;
 
         /// <summary>
-        /// Cells that already hold a value keep their own; otherwise the neighbour is returned,
-        /// even if it is null too.
+        /// Cells that already hold a value keep their own; otherwise the neighbour is returned, or
+        /// a fresh (null) Area when the neighbour is null too, since that live cell may be filled
+        /// later in the same pass.
         /// </summary>
         private static Area Extend(int j, int i, Angle check, Func<Area, bool> checknull)
         {
             if (!checknull(World.areas[j, i]))
                 return World.areas[j, i];
             Vector tmp = new Vector(j, i) + new Vector(check);
-            return World.areas[tmp.X, tmp.Y];
+            return checknull(World.areas[tmp.X, tmp.Y]) ? new Area() : World.areas[tmp.X, tmp.Y];
         }
         /// <summary>
         /// Holds the cells chosen this pass, so a value moves at most one step per Update.
@@ -31,9 +32,9 @@ namespace LivingWorldDX
             this.checknull = checknull;
             this.insert = insert;
             #region init
-            // Reseeded per instance; instances made in quick succession can share the time-based
-            // seed and repeat the same choices.
-            rand = new Random();
+            // Reseeded per instance from the shared generator, so instances made in quick
+            // succession still make different choices.
+            rand = new Random(rand.Next());
             for (int i = 0; i < World.areas.GetLength(0); i++)
             {
                 for (int j = 0; j < World.areas.GetLength(1); j++)

@@ -124,16 +124,16 @@ namespace LivingWorldDX
         }
 
         /// <summary>
-        /// Drawing priority is a castle first, then a road or village, then the biome. RoadDrawer
-        /// always returns false, so the biome is still drawn under a village.
+        /// A castle is drawn alone; otherwise the biome is drawn first and a road or village over
+        /// it, so the village stays visible.
         /// </summary>
         public void Draw(int x, int y, int drawX, int drawY, int month)
         {
             Vector vector = new Vector(x, y);
 
             if (!BuildingDrawer(vector, drawX, drawY))
-                if (!RoadDrawer(vector, drawX, drawY))
-                    BiomeDrawer(vector, drawX, drawY, month);
+                if (BiomeDrawer(vector, drawX, drawY, month))
+                    RoadDrawer(vector, drawX, drawY);
 
         }
 
@@ -191,7 +191,7 @@ namespace LivingWorldDX
             switch (World.areas[vector.X, vector.Y].biome)
             {
                 // River is the only case that returns straight away; every case ends by returning
-                // true, so the return value never changes anything.
+                // true, so Draw always goes on to the road or village.
                 case Biome.river:
                     switch (World.areas[vector.X, vector.Y].areacolor)
                     {
@@ -366,8 +366,8 @@ namespace LivingWorldDX
         {
             if (World.areas[vector.X, vector.Y].isVillage)
             {
-                // The village is drawn one tile wide and two tiles high, and RoadDrawer still
-                // returns false so the ground is drawn as well.
+                // The village is drawn one tile wide and two tiles high, over the ground that
+                // Draw has already drawn.
                 WorldDrawer.DrawBigBG(drawX, drawY, VilHandle, 1, 2);
             }
 

@@ -30,14 +30,14 @@ class Vector {
             // When |X| equals |Y| the horizontal branch wins.
             if (X * X < Y * Y) {
                 if (Y < 0)
-                    return global::Angle.Down;
-                else
                     return global::Angle.Up;
+                else
+                    return global::Angle.Down;
             } else {
                 if (X < 0)
-                    return global::Angle.Right;
-                else
                     return global::Angle.Left;
+                else
+                    return global::Angle.Right;
             }
         }
     }
@@ -56,11 +56,11 @@ class Vector {
         if (Y >= 64)
             Y %= 64;
         if (Y < 0)
-            Y = (Y % 64) + 64;
+            Y = ((Y % 64) + 64) % 64;
         if (X >= 64)
             X %= 64;
         if (X < 0)
-            X = (X % 64) + 64;
+            X = ((X % 64) + 64) % 64;
     }
 
     internal void Set(int _x, int _y) {
@@ -163,7 +163,7 @@ class Vector {
         Set(Angle);
     }
     internal static int Distance(Vector position, Vector Other) {
-        return (new[] { Math.Abs(position.X - Other.X), position.Y - position.Y }).Max();
+        return (new[] { Math.Abs(position.X - Other.X), Math.Abs(position.Y - Other.Y) }).Max();
     }
 
     /// <summary>

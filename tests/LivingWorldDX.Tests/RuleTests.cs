@@ -36,6 +36,18 @@ namespace LivingWorldDX.Tests
         }
 
         [Fact]
+        public void VillagesRunLeftFromTheirLandTile()
+        {
+            new World();
+            World.LandList.Add(new Vector(20, 7));
+            Builder.Village(30);
+            var villages = World.areas.Cast<Area>().Select((a, k) => new { a, x = k / 64, y = k % 64 }).Where(t => t.a.isVillage).ToList();
+            // Lengths are below 10, so no village lies further left than 11.
+            Assert.All(villages, t => { Assert.Equal(7, t.y); Assert.InRange(t.x, 11, 20); });
+            Assert.Equal(Enumerable.Range(21 - villages.Count, villages.Count), villages.Select(t => t.x).OrderBy(x => x));
+        }
+
+        [Fact]
         public void EveryPlateIsSeededOnACellOfItsOwn()
         {
             for (int n = 0; n < 300; n++)
