@@ -34,14 +34,14 @@ namespace LivingWorldDX
         //火山帯
         public MacroStatue? macroStatue = null;
         //気候帯
-        public float[] daylightTime = Enumerable.Repeat(0.0f, 12).ToArray();
-        public float[] culminationAltitude = Enumerable.Repeat(0.0f, 12).ToArray();
-        public float[] SurfaceTemperature = Enumerable.Repeat(0.0f, 12).ToArray();
-        public float[] temperature = Enumerable.Repeat(0.0f, 12).ToArray();
+        public float[] daylightTime = Enumerable.Repeat(0.0f, Define.MONTHS).ToArray();
+        public float[] culminationAltitude = Enumerable.Repeat(0.0f, Define.MONTHS).ToArray();
+        public float[] SurfaceTemperature = Enumerable.Repeat(0.0f, Define.MONTHS).ToArray();
+        public float[] temperature = Enumerable.Repeat(0.0f, Define.MONTHS).ToArray();
         public float atmosphere = 1013.0f;
-        public bool?[] isRainySeason = new bool?[12];
-        public float[] rainfallSeed = Enumerable.Repeat(0f, 12).ToArray();
-        public float[] rainfall = Enumerable.Repeat(0f, 12).ToArray();
+        public bool?[] isRainySeason = new bool?[Define.MONTHS];
+        public float[] rainfallSeed = Enumerable.Repeat(0f, Define.MONTHS).ToArray();
+        public float[] rainfall = Enumerable.Repeat(0f, Define.MONTHS).ToArray();
         public Biome biome;
         public Koppen koppen;
         //settlement
@@ -80,7 +80,7 @@ namespace LivingWorldDX
                 if(isEvil) return AreaColor.Red;
                 // Temperatures are in kelvin; a tile whose warmest month stays below 10°C (283.15
                 // K) counts as ice.
-                if (temperature.Max() < 273.15f + 10) return AreaColor.White;
+                if (temperature.Max() < Define.ZERO_C + 10) return AreaColor.White;
                 if (height < 0) return AreaColor.Blue;
                 if (isRiver) return AreaColor.Blue;
                 if (koppen == Koppen.BWh || koppen == Koppen.BWk || koppen == Koppen.BSh || koppen == Koppen.BSk) return AreaColor.Yellow;
@@ -96,14 +96,14 @@ namespace LivingWorldDX
             {
                 for (int j = 0; j < World.areas.GetLength(1); j++)
                 {
-                    for (int k = 0; k < 12; k++)
+                    for (int k = 0; k < Define.MONTHS; k++)
                     {
                         // Scales the seed by temperature in °C plus 20, over 50, then spreads 4000
                         // a year across 12 months. Example: seed 1 at 30°C gives 1 × 50/50 ×
                         // 4000/12 ≈ 333.
                         World.areas[i, j].rainfall[k] = World.areas[i, j].rainfallSeed[k] *
-                            (World.areas[i, j].temperature[k] - 273.15f + 20f) / 50f
-                            * 4000f / 12f;
+                            (World.areas[i, j].temperature[k] - Define.ZERO_C + 20f) / 50f
+                            * 4000f / Define.MONTHS;
                         // Below −20°C the factor goes negative, so rainfall is clamped to zero.
                         if (World.areas[i, j].rainfall[k] < 0) World.areas[i, j].rainfall[k] = 0;
                     }

@@ -24,7 +24,7 @@ namespace LivingWorldDX
                 var lower = maximumPos;
                 if (!(World.plates[i].isOcean)) {
                     // The step limit is drawn once, from 4 to 29.
-                    for(int k = 0, limit = random.Next(4, 30); k < limit; k++)
+                    for(int k = 0, limit = random.Next(Define.CASTLE_MOUNTAIN_DISTANCE_MIN, Define.CASTLE_MOUNTAIN_DISTANCE_MAX); k < limit; k++)
                     {
                         var next = RiverMaker.Lower(lower);
                         // Stops before stepping into sea, so the castle site always stays on land.
@@ -41,7 +41,7 @@ namespace LivingWorldDX
                 }
                 else
                 {
-                    int height = random.Next(3, 10);
+                    int height = random.Next(Define.TOWER_HEIGHT_MIN, Define.TOWER_HEIGHT_MAX);
                     // On ocean plates lower is still the peak itself, since the descent loop only
                     // runs on land; the colour cycles through the five AreaColor values by plate
                     // index.

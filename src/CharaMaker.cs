@@ -11,7 +11,7 @@ namespace LivingWorldDX
         internal static void Run()
         {
             var random = new Random();
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < Define.CHARACTORS; i++)
             {
                 // Random.Next's upper bound is exclusive, so each coordinate stays a valid index
                 // into World.areas.

@@ -62,7 +62,7 @@ namespace LivingWorldDX
 
 
             //リターンキーで再生成
-            if (updateKey[28] == 1)
+            if (updateKey[DX.KEY_INPUT_RETURN] == 1)
             {
                 state = GameState.Start;
             }
@@ -99,17 +99,17 @@ namespace LivingWorldDX
 
         internal void DrawBG(Vector vector, int WorldHandle)
         {
-            // The +64 offset puts the map 64 pixels in from the target screen's origin.
-            int drawX = vector.X + 64;
-            int drawY = vector.Y + 64;
+            // The view runs DRAW_W tiles across and DRAW_H down from vector.
+            int drawX = vector.X + Define.DRAW_W;
+            int drawY = vector.Y + Define.DRAW_H;
             DX.SetDrawScreen(WorldHandle);
             world.DrawBG(vector.X, vector.Y, drawX, drawY);
         }
 
         internal void DrawOverLap(Vector vector, int ScreenHandle)
         {
-            int drawX = vector.X + 64;
-            int drawY = vector.Y + 64;
+            int drawX = vector.X + Define.DRAW_W;
+            int drawY = vector.Y + Define.DRAW_H;
             DX.SetDrawScreen(ScreenHandle);
             world.DrawOverLap(vector.X, vector.Y, drawX, drawY);
 
@@ -119,8 +119,8 @@ namespace LivingWorldDX
         internal void DrawChara(Vector vector, int ScreenHandle)
         {
             DX.SetDrawScreen(ScreenHandle);
-            int drawX = vector.X + 64;
-            int drawY = vector.Y + 64;
+            int drawX = vector.X + Define.DRAW_W;
+            int drawY = vector.Y + Define.DRAW_H;
             world.DrawChara(vector.X, vector.Y, drawX, drawY);
         }
     }

@@ -12,7 +12,7 @@ namespace LivingWorldDX
             DX.SetWindowText("LivingworldDX");
             DX.SetWindowStyleMode(2);
             DX.ChangeWindowMode(DX.TRUE);
-            DX.SetGraphMode(512, 512, 32);
+            DX.SetGraphMode(Define.WIN_W, Define.WIN_H, 32);
             if (DX.DxLib_Init() == -1)
                 return false;
             DX.SetDrawScreen(DX.DX_SCREEN_BACK);

@@ -63,22 +63,22 @@ namespace LivingWorldDX
                     switch (World.areas[j, i].macroStatue)
                     {
                         case MacroStatue.Craton:
-                            World.areas[j, i].height = 0;
+                            World.areas[j, i].height = Define.CRATON_HEIGHT;
                             break;
                         case MacroStatue.OldOrogen:
-                            World.areas[j, i].height = 1000;
+                            World.areas[j, i].height = Define.OLD_OROGEN_HEIGHT;
                             break;
                         case MacroStatue.YoungOrogen:
-                            World.areas[j, i].height = 2000;
+                            World.areas[j, i].height = Define.YOUNG_OROGEN_HEIGHT;
                             break;
                         case MacroStatue.Deep:
-                            World.areas[j, i].height = -4000;
+                            World.areas[j, i].height = Define.DEEP_HEIGHT;
                             break;
                         case MacroStatue.Shelf:
-                            World.areas[j, i].height = -200;
+                            World.areas[j, i].height = Define.SHELF_HEIGHT;
                             break;
                         case MacroStatue.Floor:
-                            World.areas[j, i].height = -2000;
+                            World.areas[j, i].height = Define.FLOOR_HEIGHT;
                             break;
                     }
                     // Each of the four neighbours on another plate adds its own uplift or trench,
@@ -113,9 +113,9 @@ namespace LivingWorldDX
         {
             // Steps per ring: 700 for young, 100 for old and 30 for craton, so three rings from a
             // source add 2100, 300 and 90 units.
-            NewAgeHeight(ref YoungOrogenMap, 700);
-            NewAgeHeight(ref OldOrogenMap, 100);
-            NewAgeHeight(ref CratonMap, 30);
+            NewAgeHeight(ref YoungOrogenMap, Define.YOUNG_OROGEN_TILT);
+            NewAgeHeight(ref OldOrogenMap, Define.OLD_OROGEN_TILT);
+            NewAgeHeight(ref CratonMap, Define.CRATON_TILT);
 
             bool flag = true;
             for (int i = 0; i < World.areas.GetLength(0); i++)
@@ -137,7 +137,7 @@ namespace LivingWorldDX
                     for (int j = 0; j < World.areas.GetLength(1); j++)
                     {
                         World.areas[i, j].height += YoungOrogenMap[i, j] + OldOrogenMap[i, j] + CratonMap[i, j];
-                        World.areas[i, j].height += r.Next(40);
+                        World.areas[i, j].height += r.Next(Define.NOIZ);
                     }
                 }
                 #endregion
@@ -320,16 +320,16 @@ namespace LivingWorldDX
                 if (World.plates[World.areas[checks.X, checks.Y].plateNumber.Value].isOcean)//Ocean
                 {
                     if (World.areas[j, i].isSea)
-                        World.areas[j, i].height += (int)(1800 * World.plates[World.areas[j, i].plateNumber.Value].speed);
+                        World.areas[j, i].height += (int)(Define.RIDGE_HEIGHT * World.plates[World.areas[j, i].plateNumber.Value].speed);
                     else
-                        World.areas[j, i].height += (int)(1000 * World.plates[World.areas[j, i].plateNumber.Value].speed);
+                        World.areas[j, i].height += (int)(Define.YOUNG_OROGEN_MOUNTAIN_HEIGHT * World.plates[World.areas[j, i].plateNumber.Value].speed);
                 }
                 else
                 {
                     if (World.areas[j, i].isSea)
-                        World.areas[j, i].height += (int)(-4000 * World.plates[World.areas[j, i].plateNumber.Value].speed);
+                        World.areas[j, i].height += (int)(Define.TRENCH_HEIGHT * World.plates[World.areas[j, i].plateNumber.Value].speed);
                     else
-                        World.areas[j, i].height += (int)(1000 * World.plates[World.areas[j, i].plateNumber.Value].speed);
+                        World.areas[j, i].height += (int)(Define.YOUNG_OROGEN_MOUNTAIN_HEIGHT * World.plates[World.areas[j, i].plateNumber.Value].speed);
                 }
             }
             else//Land
@@ -337,16 +337,16 @@ namespace LivingWorldDX
                 if (World.plates[World.areas[checks.X, checks.Y].plateNumber.Value].isOcean)//Ocean
                 {
                     if (World.areas[j, i].isSea)
-                        World.areas[j, i].height += (int)(-4000 * World.plates[World.areas[j, i].plateNumber.Value].speed);
+                        World.areas[j, i].height += (int)(Define.TRENCH_HEIGHT * World.plates[World.areas[j, i].plateNumber.Value].speed);
                     else
-                        World.areas[j, i].height += (int)(1000 * World.plates[World.areas[j, i].plateNumber.Value].speed);
+                        World.areas[j, i].height += (int)(Define.OLD_OROGEN_MOUNTAIN_HEIGHT * World.plates[World.areas[j, i].plateNumber.Value].speed);
                 }
                 else
                 {
                     if (World.areas[j, i].isSea)
-                        World.areas[j, i].height += (int)(1800 * World.plates[World.areas[j, i].plateNumber.Value].speed);
+                        World.areas[j, i].height += (int)(Define.RIDGE_HEIGHT * World.plates[World.areas[j, i].plateNumber.Value].speed);
                     else
-                        World.areas[j, i].height += (int)(1000 * World.plates[World.areas[j, i].plateNumber.Value].speed);
+                        World.areas[j, i].height += (int)(Define.OLD_OROGEN_MOUNTAIN_HEIGHT * World.plates[World.areas[j, i].plateNumber.Value].speed);
                 }
             }
         }

@@ -21,7 +21,7 @@ namespace LivingWorldDX {
 			// Temperatures are in kelvin: 283.15 is 10 °C, 273.15 is 0 °C, 291.15 is 18 °C and
 			// 295.15 is 22 °C.
 			if (World.areas[x, y].temperature.Max() < 283.15f) {
-				if (World.areas[x, y].temperature.Max() <= 273.15f)
+				if (World.areas[x, y].temperature.Max() <= Define.ZERO_C)
 					return Koppen.EF;
 				else
 					return Koppen.ET;
@@ -36,7 +36,7 @@ namespace LivingWorldDX {
 				else
 					if (BCheck(World.areas[x, y], RainType.w)) return BClass(World.areas[x, y], RainType.w);
 				else return Koppen.Aw;
-			} else if (World.areas[x, y].temperature.Min() >= 273.15f) {
+			} else if (World.areas[x, y].temperature.Min() >= Define.ZERO_C) {
 				// a is the first month with the highest rainfall; its temperature decides whether
 				// the rain peak falls in the warmer or the colder half of the year.
 				int a = Array.IndexOf(World.areas[x, y].rainfall, World.areas[x, y].rainfall.Max());
@@ -98,11 +98,11 @@ namespace LivingWorldDX {
 		}
 		static bool BCheck(Area area, RainType a) {
 			if (a == RainType.f)
-				return area.rainfall.Sum() < 20* (area.temperature.Average() - 273.15f+7);
+				return area.rainfall.Sum() < 20* (area.temperature.Average() - Define.ZERO_C+7);
 			else if (a == RainType.w)
-				return area.rainfall.Sum() < 20 * (area.temperature.Average() - 273.15f + 14f);
+				return area.rainfall.Sum() < 20 * (area.temperature.Average() - Define.ZERO_C + 14f);
 			else if (a == RainType.s)
-				return area.rainfall.Sum() < 20*(area.temperature.Average() - 273.15f);
+				return area.rainfall.Sum() < 20*(area.temperature.Average() - Define.ZERO_C);
 			else return false;
 		}
 
@@ -180,11 +180,11 @@ namespace LivingWorldDX {
 			// mean of 20 °C with type f gives 10 × 27 = 270.
 			bool checkBAll = false;
 			if (a == RainType.f)
-				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - 273.15f + 7)) checkBAll = true;
+				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - Define.ZERO_C + 7)) checkBAll = true;
 			if (a == RainType.w)
-				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - 273.15f + 14)) checkBAll = true;
+				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - Define.ZERO_C + 14)) checkBAll = true;
 			if (a == RainType.s)
-				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - 273.15f)) checkBAll = true;
+				if (area.rainfall.Sum() < 10 * (area.temperature.Average() - Define.ZERO_C)) checkBAll = true;
 
 			if (checkBAll) {
 				// Hot and cold dry classes are split at a yearly mean of 18 °C.

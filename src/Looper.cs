@@ -9,7 +9,7 @@ namespace LivingWorldDX
         int flame = 0;
         Game game = new Game();
         System.TimeSpan drawTime = new System.TimeSpan(0);
-        int ScreenHandle = DX.MakeScreen(512, 512, 1);
+        int ScreenHandle = DX.MakeScreen(Define.WIN_W, Define.WIN_H, 1);
         int WorldHandle = DX.MakeScreen(1024, 1024, 1);
         public bool Loop()
         {
@@ -24,7 +24,7 @@ namespace LivingWorldDX
 
             // 512 / 2 / 8 = 32 cells, which puts the cursor at the centre of a 512-pixel view at 8
             // pixels per cell.
-            Vector GameStart = new Vector(game.Cursor.X - (512 / 2 / 8), game.Cursor.Y - (512 / 2 / 8));
+            Vector GameStart = new Vector(game.Cursor.X - (Define.WIN_W / 2 / Define.AREA_DRAW_SIZE), game.Cursor.Y - (Define.WIN_H / 2 / Define.AREA_DRAW_SIZE));
 
             game.DrawBG(GameStart, WorldHandle);
             game.DrawOverLap(GameStart, ScreenHandle);
@@ -34,7 +34,7 @@ namespace LivingWorldDX
 
             // The world layer is shifted by the view origin in pixels; the overlay stays fixed at
             // (0,0).
-            DX.DrawGraph(-(GameStart.X * 8), -(GameStart.Y * 8), WorldHandle, 1);
+            DX.DrawGraph(-(GameStart.X * Define.AREA_DRAW_SIZE), -(GameStart.Y * Define.AREA_DRAW_SIZE), WorldHandle, 1);
             DX.DrawGraph(0, 0, ScreenHandle, 1);
             game.Draw();
             return true;

@@ -9,10 +9,10 @@ namespace LivingWorldDX {
 		/// </summary>
 		internal static int Loop(int X) {
 			// Maps any integer into 0–11.
-			if (X >= 12)
-				X %= 12;
+			if (X >= Define.MONTHS)
+				X %= Define.MONTHS;
 			// For example, −13 gives (12 − 1) % 12 = 11 and −12 gives 12 % 12 = 0.
-			if (X < 0) X = (12 - -(X) % 12) % 12;
+			if (X < 0) X = (Define.MONTHS - -(X) % Define.MONTHS) % Define.MONTHS;
 			return X;
 		}
 	}

@@ -9,7 +9,7 @@ namespace LivingWorldDX
             for (int i = 0; i < World.plates.Length; i++)
             {
                 // The first five plates are ocean plates, the rest land.
-                bool flag = i < 5;
+                bool flag = i < Define.OCEANIC_PLATES;
                 float speed = (float)rand.NextDouble();
                 Vector centor = new Vector(rand.Next(World.areas.GetLength(0)), rand.Next(World.areas.GetLength(1)));
                 while (World.areas[centor.X, centor.Y].plateNumber != null)

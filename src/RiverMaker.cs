@@ -20,7 +20,7 @@ namespace LivingWorldDX
                 if (!World.plates[i].isOcean)
                 {
                     // x is drawn but never read below, so it only advances the random sequence.
-                    int x = rnd.Next(5, 30);
+                    int x = rnd.Next(Define.RIVER_LENGTH_MIN, Define.RIVER_LENGTH_MAX);
                     // World.LandList must be non-empty here, because Random.Next(0) returns 0 and
                     // indexing an empty list throws.
                     int d = rnd.Next(World.LandList.Count());

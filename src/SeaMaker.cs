@@ -14,7 +14,7 @@ namespace LivingWorldDX
             {
                 // The bound is re-drawn each pass, so the count is random, not a fixed draw of 3
                 // or 4.
-                for (int j = 0; j < rand.Next(3, 5); j++)
+                for (int j = 0; j < rand.Next(Define.OCEANIC_PLATES_SEASEED_MIN, Define.OCEANIC_PLATES_SEASEED_MAX); j++)
                 {
                     Vector loc = World.plates[n].borders[rand.Next(World.plates[n].borders.Count)];
                     if (World.areas[loc.X, loc.Y].isSeaMaking == null)
@@ -22,7 +22,7 @@ namespace LivingWorldDX
                 }
                 // rand.Next(1, 1) always returns 1, so this loop never runs and ocean plates get
                 // no land seeds.
-                for (int j = 0; j < rand.Next(1, 1); j++)
+                for (int j = 0; j < rand.Next(Define.OCEANIC_PLATES_LANDSEED_MIN, Define.OCEANIC_PLATES_LANDSEED_MAX); j++)
                 {
                     Vector loc = World.plates[n].borders[rand.Next(World.plates[n].borders.Count)];
                     if (World.areas[loc.X, loc.Y].isSeaMaking == null)
@@ -32,14 +32,14 @@ namespace LivingWorldDX
             else
             {
                 // rand.Next(3, 3) always returns 3, so land plates get at most three sea seeds.
-                for (int j = 0; j < rand.Next(3, 3); j++)
+                for (int j = 0; j < rand.Next(Define.CONTINENTAL_PLATES_SEASEED_MIN, Define.CONTINENTAL_PLATES_SEASEED_MAX); j++)
                 {
                     Vector loc = World.plates[n].borders[rand.Next(World.plates[n].borders.Count)];
                     if (World.areas[loc.X, loc.Y].isSeaMaking == null)
                         World.areas[loc.X, loc.Y].isSeaMaking = true;
                 }
                 // The many land seeds against few sea seeds tilt land plates towards land.
-                for (int j = 0; j < rand.Next(50, 60); j++)
+                for (int j = 0; j < rand.Next(Define.CONTINENTAL_PLATES_LANDSEED_MIN, Define.CONTINENTAL_PLATES_LANDSEED_MAX); j++)
                 {
                     Vector loc = World.plates[n].borders[rand.Next(World.plates[n].borders.Count)];
                     if (World.areas[loc.X, loc.Y].isSeaMaking == null)

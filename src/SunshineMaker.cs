@@ -14,11 +14,11 @@ namespace LivingWorldDX
             for (int month = 0; month < MAX_MONTH; month++)
             {
                 //ここから季節によるオフセット
-                float h = (float)(0.26f * -Math.Cos((month / (double)MAX_MONTH) * 2 * Math.PI));
-                // Fixed at 64 by 64 cells, not taken from the map size.
-                for (int i = 0; i < 64; i++)
+                float h = (float)(Define.AXIAL_TILT * -Math.Cos((month / (double)MAX_MONTH) * 2 * Math.PI));
+                // Fixed at Define's world size, not taken from the map array.
+                for (int i = 0; i < Define.WORLD_SIZE_Y; i++)
                 {
-                    for (int j = 0; j < 64; j++)
+                    for (int j = 0; j < Define.WORLD_SIZE_X; j++)
                     {
                         //nはoffsetのこと
                         float n = 1 - World.areas[j, i].latitude + h;

@@ -9,7 +9,7 @@ static class SurfaceTempMaker {
     internal static void Run() {
         // Months run in order, so each month's ice test sees the month just computed; month 0 sees
         // month 11 as it stood before this pass.
-        for (var i = 0; i < 12; i++) {
+        for (var i = 0; i < Define.MONTHS; i++) {
             for (var j = 0; j < World.areas.GetLength(0); j++) {
                 for (var k = 0; k < World.areas.GetLength(1); k++) {
                     SetSurfaceAbsorb(j, k, i);
@@ -34,15 +34,15 @@ static class SurfaceTempMaker {
     internal static void SetSurfaceAbsorb(int x, int y, int month) {
         month = Month.Loop(month - 1);
         if (World.areas[x, y].isSea) {
-            if (World.areas[x, y].SurfaceTemperature[month] <= 271.45f)
-                World.areas[x, y].SurfaceAbsorb = 0.2f;
+            if (World.areas[x, y].SurfaceTemperature[month] <= Define.SEA_FREEZING_TEMP)
+                World.areas[x, y].SurfaceAbsorb = Define.ICE_HEAT_ABSORB;
             else
-                World.areas[x, y].SurfaceAbsorb = 0.5f * 0.6363636f;
+                World.areas[x, y].SurfaceAbsorb = Define.SEA_HEAT_ABSORB;
         } else {
-            if (World.areas[x, y].SurfaceTemperature[month] <= 273.15f)
-                World.areas[x, y].SurfaceAbsorb = 0.2f;
+            if (World.areas[x, y].SurfaceTemperature[month] <= Define.ZERO_C)
+                World.areas[x, y].SurfaceAbsorb = Define.ICE_HEAT_ABSORB;
             else
-                World.areas[x, y].SurfaceAbsorb = 0.5f;
+                World.areas[x, y].SurfaceAbsorb = Define.GROUND_HEAT_ABSORB;
         }
     }
     internal static void SetGroundTemp(int x, int y, int month) {
@@ -50,19 +50,19 @@ static class SurfaceTempMaker {
         // Sea lags the sun by two months, land by one. With a normalized altitude of 1 and absorb
         // 0.5: 110 × 0.5 + 268.15 = 323.15 K.
         if (World.areas[x, y].isSea)
-            World.areas[x, y].SurfaceTemperature[month] = (float)Math.Sin((DramaticAngle.Normalize(World.areas[x, y].culminationAltitude[Month.Loop(month - 2)]) * Math.PI) / 2) * 110f * World.areas[x, y].SurfaceAbsorb + 268.15f;
+            World.areas[x, y].SurfaceTemperature[month] = (float)Math.Sin((DramaticAngle.Normalize(World.areas[x, y].culminationAltitude[Month.Loop(month - 2)]) * Math.PI) / 2) * Define.SOLAR_LAY * World.areas[x, y].SurfaceAbsorb + Define.EARTH_HEAT;
         else
-            World.areas[x, y].SurfaceTemperature[month] = (float)Math.Sin((DramaticAngle.Normalize(World.areas[x, y].culminationAltitude[Month.Loop(month - 1)]) * Math.PI) / 2) * 110f * World.areas[x, y].SurfaceAbsorb + 268.15f;
+            World.areas[x, y].SurfaceTemperature[month] = (float)Math.Sin((DramaticAngle.Normalize(World.areas[x, y].culminationAltitude[Month.Loop(month - 1)]) * Math.PI) / 2) * Define.SOLAR_LAY * World.areas[x, y].SurfaceAbsorb + Define.EARTH_HEAT;
 
         // Sea never drops below its 271.45 K freezing point, although the 268.15 K base is lower.
-        if (World.areas[x, y].SurfaceTemperature[month] <= 271.45f && World.areas[x, y].isSea)
-            World.areas[x, y].SurfaceTemperature[month] = 271.45f;
+        if (World.areas[x, y].SurfaceTemperature[month] <= Define.SEA_FREEZING_TEMP && World.areas[x, y].isSea)
+            World.areas[x, y].SurfaceTemperature[month] = Define.SEA_FREEZING_TEMP;
     }
 
     internal static void Draw(int x, int y, int month) {
         month = Month.Loop(month);
-        // The exact float compare matches because the field is set to the same 0.2f literal above.
-        if (World.areas[x, y].SurfaceAbsorb == 0.2f) {
+        // The exact float compare matches because the field is set to the same constant above.
+        if (World.areas[x, y].SurfaceAbsorb == Define.ICE_HEAT_ABSORB) {
             WorldDrawer.Draw(x, y, new ColorList().ICE_COLOR, 1);
         }
     }

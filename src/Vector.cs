@@ -53,14 +53,14 @@ class Vector {
     /// Keeps indices valid for World.areas, so a step off one edge lands on the opposite edge.
     /// </summary>
     void Loop() {
-        if (Y >= 64)
-            Y %= 64;
+        if (Y >= Define.WORLD_SIZE_Y)
+            Y %= Define.WORLD_SIZE_Y;
         if (Y < 0)
-            Y = ((Y % 64) + 64) % 64;
-        if (X >= 64)
-            X %= 64;
+            Y = ((Y % Define.WORLD_SIZE_Y) + Define.WORLD_SIZE_Y) % Define.WORLD_SIZE_Y;
+        if (X >= Define.WORLD_SIZE_X)
+            X %= Define.WORLD_SIZE_X;
         if (X < 0)
-            X = ((X % 64) + 64) % 64;
+            X = ((X % Define.WORLD_SIZE_X) + Define.WORLD_SIZE_X) % Define.WORLD_SIZE_X;
     }
 
     internal void Set(int _x, int _y) {
@@ -148,7 +148,7 @@ class Vector {
     /// Row-major index, e.g. (3, 2) → 2 × 64 + 3 = 131.
     /// </summary>
     internal int ToInt() {
-        return Y * 64 + X;
+        return Y * Define.WORLD_SIZE_X + X;
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ static class WindMaker {
         }
         // Five blending passes. Each computes into a buffer before writing back, so a pass reads
         // one consistent snapshot.
-        for (var time = 0; time < 5; time++) {
+        for (var time = 0; time < Define.WINDEFFECT; time++) {
             var temperature = new float[World.areas.GetLength(0), World.areas.GetLength(1)];
             for (var j = 0; j < World.areas.GetLength(1); j++) {
                 for (int i = 0; i < World.areas.GetLength(0); i++) {
@@ -118,7 +118,7 @@ static class WindMaker {
         var rightPos = new Vector(i + 1, j);
         // An atmosphere difference of 1 adds only 1/50000, so the cosine term dominates. At
         // culmination 0 it is +0.259; at 0.3125 it is 0, since cos(1.6π × 0.3125) = cos(π/2).
-        World.areas[i, j].EastWind = (float)((World.areas[eastPos.X, eastPos.Y].atmosphere - World.areas[westPos.X, westPos.Y].atmosphere) / (float)(50000) + (float)Math.Cos(culmination * Math.PI / 2 * 4 * 0.8) * 0.259f);
+        World.areas[i, j].EastWind = (float)((World.areas[eastPos.X, eastPos.Y].atmosphere - World.areas[westPos.X, westPos.Y].atmosphere) / (float)(50000) + (float)Math.Cos(culmination * Math.PI / 2 * 4 * 0.8) * Define.GENERAL_WIND_POWER);
         // The vertical and horizontal parts add the tile's own tilt instead of a sun term.
         World.areas[i, j].UpWind = (float)((World.areas[upPos.X, upPos.Y].atmosphere - World.areas[downPos.X, downPos.Y].atmosphere) / (float)(50000) + World.areas[i, j].UpTilt);
         World.areas[i, j].LeftWind = (float)((World.areas[leftPos.X, leftPos.Y].atmosphere - World.areas[rightPos.X, rightPos.Y].atmosphere) / (float)(50000) + World.areas[i, j].LeftTilt);

@@ -39,8 +39,8 @@ class World {
     internal static List<Chara> CharaList;
     public World() {
         // 64×64 tiles and 15 plates; SeaMaking counts plates up to exactly 15.
-        areas = new Area[64, 64];
-        plates = new Plate[15];
+        areas = new Area[Define.WORLD_SIZE_X, Define.WORLD_SIZE_Y];
+        plates = new Plate[Define.ALL_PLATES];
         EQUATOR = new List<Vector>();
         LandList = new List<Vector>();
         IslandList = new List<Vector>();
@@ -50,19 +50,19 @@ class World {
         worldMakeState = WorldMakeState.Start;
         nowPlate = 0;
         nowMonth = 0;
-        preHeights = new int[64, 64];
-        preBiomes = new Biome[64, 64];
-        preKoppens = new Koppen[64, 64];
-        preArables = new bool[64, 64];
-        preBuildings = new bool[64, 64];
+        preHeights = new int[Define.WORLD_SIZE_X, Define.WORLD_SIZE_Y];
+        preBiomes = new Biome[Define.WORLD_SIZE_X, Define.WORLD_SIZE_Y];
+        preKoppens = new Koppen[Define.WORLD_SIZE_X, Define.WORLD_SIZE_Y];
+        preArables = new bool[Define.WORLD_SIZE_X, Define.WORLD_SIZE_Y];
+        preBuildings = new bool[Define.WORLD_SIZE_X, Define.WORLD_SIZE_Y];
         top = new Vector();
         buttom = new Vector();
         flame = 0;
         evilTimer = 0;
         CastleList = new List<Castle>();
         CharaList = new List<Chara>();
-        for (var i = 0; i < 64; i++) {
-            for (var j = 0; j < 64; j++) {
+        for (var i = 0; i < Define.WORLD_SIZE_Y; i++) {
+            for (var j = 0; j < Define.WORLD_SIZE_X; j++) {
                 areas[j, i] = new Area();
                 var northDis = Vector.Distance(new Vector(j, i), NORTHPOLE);
                 var southDis = Vector.Distance(new Vector(j, i), SOUTHPOLE);
@@ -102,7 +102,7 @@ class World {
                     nowPlate++;
 
 
-                    if (nowPlate >= 15) {
+                    if (nowPlate >= Define.ALL_PLATES) {
                         worldMakeState = WorldMakeState.MacroMaking;
                         MacroStatueMaker.Run();
                     } else
@@ -128,7 +128,7 @@ class World {
                     SunshineMaker.Run();
                     SurfaceTempMaker.Run();
                     TempMaker.Run();
-                    for (int i = 0; i < 12; i++) {
+                    for (int i = 0; i < Define.MONTHS; i++) {
                         WindMaker.Run(Month.Loop(i));
                     }
                     RainySeasonMaker.Run(0);
@@ -137,7 +137,7 @@ class World {
             case WorldMakeState.RainySeasonMaking:
                 if (RainySeasonMaker.Update(nowMonth)) {
                     nowMonth++;
-                    if (nowMonth >= 12) {
+                    if (nowMonth >= Define.MONTHS) {
                         worldMakeState = WorldMakeState.RainMaking;
                         RainMaker.Run(0);
                         // Reset so rain starts at month 0.
@@ -150,7 +150,7 @@ class World {
             case WorldMakeState.RainMaking:
                 if (RainMaker.Update(nowMonth)) {
                     nowMonth++;
-                    if (nowMonth >= 12) {
+                    if (nowMonth >= Define.MONTHS) {
                         CharaMaker.Run();
                         Builder.CastlesAsAreas();
                         worldMakeState = WorldMakeState.EvilMaking;
@@ -163,7 +163,7 @@ class World {
                 EvilMaker.Update();
                 evilTimer++;
                 // EvilMaker runs for seven Update calls before rivers and biomes.
-                if (evilTimer >= 7) {
+                if (evilTimer >= Define.EVIL_POWER) {
                     RiverMaker.Run();
                     worldMakeState = WorldMakeState.BiomeMaking;
                     BiomeMaker.Run();
@@ -273,7 +273,7 @@ class World {
                 strings[3] = ("ざひょう　　　　：" + Cursor.X.ToString() + "," + Cursor.Y.ToString());
                 // Twelve monthly kelvin values are averaged and truncated to whole °C; rainfall is
                 // summed over the year.
-                strings[4] = ("へいきんきおん　：" + ((int)(areas[Cursor.X, Cursor.Y].temperature.Average() - 273.15f)).ToString() + "℃");
+                strings[4] = ("へいきんきおん　：" + ((int)(areas[Cursor.X, Cursor.Y].temperature.Average() - Define.ZERO_C)).ToString() + "℃");
                 strings[5] = ("ねんかんこうすい：" + ((int)(System.Linq.Enumerable.Sum(areas[Cursor.X, Cursor.Y].rainfall))).ToString() + "ｍｍ");
 
                 WorldDrawer.DrawWindow(1, 1, strings);
@@ -292,9 +292,9 @@ class World {
                         // Drawn at four offsets (+64 in x, in y and in both) so the wrapped map
                         // stays seamless where the view crosses an edge.
                         heightMaker.Draw(v.X, v.Y, v.X, v.Y, true);
-                        heightMaker.Draw(v.X, v.Y, v.X + 64, v.Y, true);
-                        heightMaker.Draw(v.X, v.Y, v.X, v.Y + 64, true);
-                        heightMaker.Draw(v.X, v.Y, v.X + 64, v.Y + 64, true);
+                        heightMaker.Draw(v.X, v.Y, v.X + Define.WORLD_SIZE_X, v.Y, true);
+                        heightMaker.Draw(v.X, v.Y, v.X, v.Y + Define.WORLD_SIZE_Y, true);
+                        heightMaker.Draw(v.X, v.Y, v.X + Define.WORLD_SIZE_X, v.Y + Define.WORLD_SIZE_Y, true);
                         preHeights[v.X, v.Y] = areas[v.X, v.Y].height;
                     }
                 } else {
@@ -302,9 +302,9 @@ class World {
                     // changed.
                     if (preKoppens[v.X, v.Y] != areas[v.X, v.Y].koppen || preBiomes[v.X, v.Y] != areas[v.X, v.Y].biome || preBuildings[v.X, v.Y] != (areas[v.X, v.Y].inCastle.Count != 0)) {
                         RPGDrawer.Draw(v.X, v.Y, v.X, v.Y, Month.Loop(flame));
-                        RPGDrawer.Draw(v.X, v.Y, v.X + 64, v.Y, Month.Loop(flame));
-                        RPGDrawer.Draw(v.X, v.Y, v.X, v.Y + 64, Month.Loop(flame));
-                        RPGDrawer.Draw(v.X, v.Y, v.X + 64, v.Y + 64, Month.Loop(flame));
+                        RPGDrawer.Draw(v.X, v.Y, v.X + Define.WORLD_SIZE_X, v.Y, Month.Loop(flame));
+                        RPGDrawer.Draw(v.X, v.Y, v.X, v.Y + Define.WORLD_SIZE_Y, Month.Loop(flame));
+                        RPGDrawer.Draw(v.X, v.Y, v.X + Define.WORLD_SIZE_X, v.Y + Define.WORLD_SIZE_Y, Month.Loop(flame));
                         preBiomes[v.X, v.Y] = areas[v.X, v.Y].biome;
                         preKoppens[v.X, v.Y] = areas[v.X, v.Y].koppen;
                         preBuildings[v.X, v.Y] = (areas[v.X, v.Y].inCastle.Count != 0);

@@ -10,7 +10,7 @@ namespace LivingWorldDX
         /// </summary>
         internal static void Draw(int x, int y,uint Color,int fillFlag)
         {
-            DX.DrawBox(x * 8, y * 8, x * 8 + 8, y * 8 + 8, Color, fillFlag);
+            DX.DrawBox(x * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE, x * Define.AREA_DRAW_SIZE + Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE + Define.AREA_DRAW_SIZE, Color, fillFlag);
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace LivingWorldDX
                         // ever grows past 8.
                         if (bayer[(i * Define.AREA_DRAW_SIZE+ j) % bayer.Length] <= alpha * 64)
                         {
-                            DX.DrawPixel(x * 8 + j, y * 8 + i, Color);
+                            DX.DrawPixel(x * Define.AREA_DRAW_SIZE + j, y * Define.AREA_DRAW_SIZE + i, Color);
                         }
                     }
                     else
@@ -40,7 +40,7 @@ namespace LivingWorldDX
                         // pattern for the same alpha.
                         if (bayer[(j * Define.AREA_DRAW_SIZE + i) % bayer.Length] <= alpha * 64)
                         {
-                            DX.DrawPixel(x * 8 + j, y * 8 + i, Color);
+                            DX.DrawPixel(x * Define.AREA_DRAW_SIZE + j, y * Define.AREA_DRAW_SIZE + i, Color);
                         }
                     }
                 }
@@ -66,14 +66,14 @@ namespace LivingWorldDX
 
             // The black backing is centred on x with (len/2+1) tiles on each side. For 2
             // characters it spans x*8-16 to x*8+16.
-            DX.DrawBox(x * 8 - (str.Length / 2 + 1) * 8, y * 8,
-               x * 8 + (str.Length / 2 + 1) * 8, y * 8 + 8, DX.GetColor(0, 0, 0), 1);
+            DX.DrawBox(x * Define.AREA_DRAW_SIZE - (str.Length / 2 + 1) * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE,
+               x * Define.AREA_DRAW_SIZE + (str.Length / 2 + 1) * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE + Define.AREA_DRAW_SIZE, DX.GetColor(0, 0, 0), 1);
 
             // Each character is drawn on its own 8-pixel cell, whatever the font's glyph widths.
             // For 2 characters the cells start at x*8-8 and x*8.
             for (int i = 0; i < str.Length; i++)
             {
-                DX.DrawString(x * 8 - (str.Length / 2 - i) * 8, y * 8,
+                DX.DrawString(x * Define.AREA_DRAW_SIZE - (str.Length / 2 - i) * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE,
                     str.Substring(i, 1), Color);
             }
 
@@ -88,9 +88,9 @@ namespace LivingWorldDX
         {
             // If the graph fails to draw (DrawGraph returns -1), an outline box marks the tile
             // instead.
-            if (DX.DrawGraph(x * 8, y * 8, GHandle, 0) == -1)
+            if (DX.DrawGraph(x * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE, GHandle, 0) == -1)
             {
-                DX.DrawBox(x * 8, y * 8, x * 8 + 8, y * 8 + 8, DX.GetColor(0, 0, 0), 0);
+                DX.DrawBox(x * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE, x * Define.AREA_DRAW_SIZE + Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE + Define.AREA_DRAW_SIZE, DX.GetColor(0, 0, 0), 0);
             }
 
         }
@@ -99,18 +99,18 @@ namespace LivingWorldDX
         {
             // The transparency flag is on here, unlike DrawBG and Draw, so sprite backgrounds show
             // through.
-            if (DX.DrawGraph(x * 8, y * 8, GHandle, 1) == -1)
+            if (DX.DrawGraph(x * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE, GHandle, 1) == -1)
             {
-                DX.DrawBox(x * 8, y * 8, x * 8 + 8, y * 8 + 8, DX.GetColor(0, 0, 0), 0);
+                DX.DrawBox(x * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE, x * Define.AREA_DRAW_SIZE + Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE + Define.AREA_DRAW_SIZE, DX.GetColor(0, 0, 0), 0);
             }
 
         }
 
         internal static void Draw(int x, int y, int GHandle)
         {
-            if (DX.DrawGraph(x * 8, y * 8, GHandle,0) == -1)
+            if (DX.DrawGraph(x * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE, GHandle,0) == -1)
             {
-                DX.DrawBox(x * 8, y * 8, x * 8 + 8, y * 8 + 8, DX.GetColor(0, 0, 0), 0);
+                DX.DrawBox(x * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE, x * Define.AREA_DRAW_SIZE + Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE + Define.AREA_DRAW_SIZE, DX.GetColor(0, 0, 0), 0);
             }
 
         }
@@ -119,14 +119,14 @@ namespace LivingWorldDX
         {
             // (x, y) is the bottom-right tile of the image. With xSize 3 and x 10, drawing starts
             // at tile 8.
-            if (DX.DrawGraph((x - xSize + 1) * 8 , 
-                (y - ySize + 1) * 8 , 
+            if (DX.DrawGraph((x - xSize + 1) * Define.AREA_DRAW_SIZE , 
+                (y - ySize + 1) * Define.AREA_DRAW_SIZE , 
                 GHandle, 0) == -1)
             {
-                DX.DrawBox((x - xSize + 1) * 8 , 
-                    (y - ySize + 1) * 8 , 
-                    (x + 1) * 8 , 
-                    (y + 1) * 8 , 
+                DX.DrawBox((x - xSize + 1) * Define.AREA_DRAW_SIZE , 
+                    (y - ySize + 1) * Define.AREA_DRAW_SIZE , 
+                    (x + 1) * Define.AREA_DRAW_SIZE , 
+                    (y + 1) * Define.AREA_DRAW_SIZE , 
                     DX.GetColor(0, 0, 0), 0);
             }
 
@@ -138,11 +138,11 @@ namespace LivingWorldDX
 
             // The message is centred on pixel 256, half of the 512 window. Its box spans rows 248
             // to 272, with text at 256. The box reaches one tile further right than left.
-            DX.DrawBox(256 - (str.Length / 2 + 1) * 8, 248,
-               256 + (str.Length / 2 + 2) * 8, 248 + (Define.AREA_DRAW_SIZE + 16), DX.GetColor(0, 0, 0), 1);
+            DX.DrawBox(256 - (str.Length / 2 + 1) * Define.AREA_DRAW_SIZE, 248,
+               256 + (str.Length / 2 + 2) * Define.AREA_DRAW_SIZE, 248 + (Define.AREA_DRAW_SIZE + 16), DX.GetColor(0, 0, 0), 1);
 
             for (int i = 0; i < str.Length; i++)
-                DX.DrawString(256 - (str.Length / 2 - i) * 8, 248 + Define.AREA_DRAW_SIZE,
+                DX.DrawString(256 - (str.Length / 2 - i) * Define.AREA_DRAW_SIZE, 248 + Define.AREA_DRAW_SIZE,
                     str.Substring(i, 1), color);
 
         }
@@ -164,14 +164,14 @@ namespace LivingWorldDX
             uint color = DX.GetColor(255, 255, 255);
             // Fill the box black first, then draw the white outline over it, so the frame is not
             // covered.
-            DX.DrawBox(x * 8, y * 8,
-               (strMax + 2 + x) * 8, (strNum + 2 + y)* 8, DX.GetColor(0, 0, 0), 1);
-            DX.DrawBox(x * 8, y * 8,
-               (strMax + 2 + x) * 8, (strNum + 2 + y) * 8, DX.GetColor(255, 255, 255), 0);
+            DX.DrawBox(x * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE,
+               (strMax + 2 + x) * Define.AREA_DRAW_SIZE, (strNum + 2 + y)* Define.AREA_DRAW_SIZE, DX.GetColor(0, 0, 0), 1);
+            DX.DrawBox(x * Define.AREA_DRAW_SIZE, y * Define.AREA_DRAW_SIZE,
+               (strMax + 2 + x) * Define.AREA_DRAW_SIZE, (strNum + 2 + y) * Define.AREA_DRAW_SIZE, DX.GetColor(255, 255, 255), 0);
             for (int i = 0; i < strNum; i++)
             {
                 for (int j = 0; j < str[i].Length; j++)
-                    DX.DrawString((x+1 + j) * 8, (y+1 + i) * 8,
+                    DX.DrawString((x+1 + j) * Define.AREA_DRAW_SIZE, (y+1 + i) * Define.AREA_DRAW_SIZE,
                         str[i].Substring(j, 1), color);
             }
         }
