@@ -37,10 +37,9 @@ namespace LivingWorldDX
         /// </summary>
         private bool CheckLoop()
         {
-            int CheckResult = ((DX.ScreenFlip() == 0 &&
-                (DX.ProcessMessage() == 0)) &&
-                (DX.ClearDrawScreen() == 0)) ? DX.TRUE : DX.FALSE;
-            return (CheckResult == DX.TRUE);
+            return DX.ScreenFlip() == 0 &&
+                DX.ProcessMessage() == 0 &&
+                DX.ClearDrawScreen() == 0;
         }
         /// <summary>
         /// Asks the library for the window border widths on each side.

@@ -383,10 +383,10 @@ namespace LivingWorldDX
         /// </summary>
         private void Tilt(int i, int j)
         {
-            Vector north = new Vector(i, j) + new Vector(new Vector().CompasstoAngle(Compass.North));
-            Vector south = new Vector(i, j) + new Vector(new Vector().CompasstoAngle(Compass.South));
-            Vector east = new Vector(i, j) + new Vector(new Vector().CompasstoAngle(Compass.East));
-            Vector west = new Vector(i, j) + new Vector(new Vector().CompasstoAngle(Compass.West));
+            Vector north = new Vector(i, j) + new Vector(Compass.North);
+            Vector south = new Vector(i, j) + new Vector(Compass.South);
+            Vector east = new Vector(i, j) + new Vector(Compass.East);
+            Vector west = new Vector(i, j) + new Vector(Compass.West);
             //Up side check
             Vector checkUp = new Vector(i, j - 1);
             Vector checkDown = new Vector(i, j + 1);

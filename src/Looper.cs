@@ -17,8 +17,6 @@ namespace LivingWorldDX
             ++flame;
             if (DX.CheckHitKey(DX.KEY_INPUT_ESCAPE) == 1)
                 return false;
-            if (DX.CheckHitKey(DX.KEY_INPUT_ESCAPE) == 1)
-                return false;
 
             game.Update();
 

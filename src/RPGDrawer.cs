@@ -196,13 +196,13 @@ namespace LivingWorldDX
                     switch (World.areas[vector.X, vector.Y].areacolor)
                     {
                         case AreaColor.Red:
-                            WorldDrawer.DrawBG(drawX, drawY, ERiDivHandle[(int)NearCheck4(vector.X, vector.Y, RiverDel)]);
+                            WorldDrawer.DrawBG(drawX, drawY, ERiDivHandle[NearCheck4(vector.X, vector.Y, RiverDel)]);
                             break;
                         case AreaColor.White:
                             WorldDrawer.DrawBG(drawX, drawY, IceHandle);
                             break;
                         default:
-                            WorldDrawer.DrawBG(drawX, drawY, RivDivHandle[(int)NearCheck4(vector.X, vector.Y, RiverDel)]);
+                            WorldDrawer.DrawBG(drawX, drawY, RivDivHandle[NearCheck4(vector.X, vector.Y, RiverDel)]);
                             break;
                     }
                     return true;
@@ -216,7 +216,7 @@ namespace LivingWorldDX
                             WorldDrawer.DrawBG(drawX, drawY, IceHandle);
                             break;
                         default:
-                            WorldDrawer.DrawBG(drawX, drawY, SeaDivHandle[(int)NearCheck4(vector.X, vector.Y, SeaDel)]);
+                            WorldDrawer.DrawBG(drawX, drawY, SeaDivHandle[NearCheck4(vector.X, vector.Y, SeaDel)]);
                             break;
                     }
                     break;
@@ -230,7 +230,7 @@ namespace LivingWorldDX
                             WorldDrawer.DrawBG(drawX, drawY, IceHandle);
                             break;
                         default:
-                            WorldDrawer.DrawBG(drawX, drawY, DepDivHandle[(int)NearCheck4(vector.X, vector.Y, SeaDel)]);
+                            WorldDrawer.DrawBG(drawX, drawY, DepDivHandle[NearCheck4(vector.X, vector.Y, SeaDel)]);
                             break;
                     }
                     break;
@@ -244,7 +244,7 @@ namespace LivingWorldDX
                             WorldDrawer.DrawBG(drawX, drawY, IceHandle);
                             break;
                         default:
-                            WorldDrawer.DrawBG(drawX, drawY, SlfDivHandle[(int)NearCheck4(vector.X, vector.Y, SeaDel)]);
+                            WorldDrawer.DrawBG(drawX, drawY, SlfDivHandle[NearCheck4(vector.X, vector.Y, SeaDel)]);
                             break;
                     }
                     break;
@@ -355,7 +355,7 @@ namespace LivingWorldDX
             {
                 // CastleNum is -1 for no castle; any other value indexes CastleList. The castle's
                 // region colour selects the sheet and the neighbour mask selects the piece.
-                WorldDrawer.DrawBG(drawX, drawY, CasDivHandle[(int)World.CastleList[World.areas[vector.X, vector.Y].CastleNum].areaColor][(int)NearCheck4(vector.X, vector.Y, CastleDel)]);
+                WorldDrawer.DrawBG(drawX, drawY, CasDivHandle[(int)World.CastleList[World.areas[vector.X, vector.Y].CastleNum].areaColor][NearCheck4(vector.X, vector.Y, CastleDel)]);
                 return true;
             }
             else

@@ -151,7 +151,7 @@ namespace LivingWorldDX {
 				for (int j = 0; j < World.areas.GetLength(1); j++) {
 					World.areas[i, j].rainfallSeed[month] = a[i, j];
 				}
-			} return;
+			}
 		}
 		internal static void Draw(int x, int y, int i, int j, int month) {
 			Vector me = new Vector(x, y);

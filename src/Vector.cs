@@ -26,18 +26,18 @@ class Vector {
     internal Angle Angle {
         get {
             if (GetMagnitude() == 0)
-                return global::Angle.None;
+                return Angle.None;
             // When |X| equals |Y| the horizontal branch wins.
             if (X * X < Y * Y) {
                 if (Y < 0)
-                    return global::Angle.Up;
+                    return Angle.Up;
                 else
-                    return global::Angle.Down;
+                    return Angle.Down;
             } else {
                 if (X < 0)
-                    return global::Angle.Left;
+                    return Angle.Left;
                 else
-                    return global::Angle.Right;
+                    return Angle.Right;
             }
         }
     }
@@ -181,7 +181,7 @@ class Vector {
             for (int i = 0; i < distance; i++)
                 vector += (vector2 - vector).Normal;
 
-            return new Vector(vector.X, vector.Y);
+            return vector;
         }
     }
     /// <summary>
@@ -190,16 +190,16 @@ class Vector {
     internal Angle CompasstoAngle(Compass compass) {
         switch (compass) {
             case Compass.West:
-                return global::Angle.Left;
+                return Angle.Left;
             case Compass.East:
-                return global::Angle.Right;
+                return Angle.Right;
             case Compass.North:
-                return global::Angle.Up;
+                return Angle.Up;
             case Compass.South:
-                return global::Angle.Down;
+                return Angle.Down;
 
         }
-        return global::Angle.None;
+        return Angle.None;
     }
     /// <summary>
     /// Goes through the (x, y) constructor, so (0, 5) + (−1, 0) is (63, 5).

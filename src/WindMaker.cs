@@ -62,11 +62,11 @@ static class WindMaker {
         // A positive component draws from the east, upper (y − 1) or left (x − 1) neighbour; a
         // negative one draws from the opposite side.
         if (World.areas[i, j].EastWind >= 0) {
-            var target = new Vector(i, j) + new Vector(new Vector().CompasstoAngle(Compass.East));
+            var target = new Vector(i, j) + new Vector(Compass.East);
             output += (World.areas[i, j].EastWind * World.areas[target.X, target.Y].temperature[month]);
             amount += World.areas[i, j].EastWind;
         } else {
-            var target = new Vector(i, j) + new Vector(new Vector().CompasstoAngle(Compass.West));
+            var target = new Vector(i, j) + new Vector(Compass.West);
             output += (-World.areas[i, j].EastWind * World.areas[target.X, target.Y].temperature[month]);
             amount += -World.areas[i, j].EastWind;
         }
@@ -110,18 +110,18 @@ static class WindMaker {
     }
     private static void setWind(int i, int j, int month) {
         float culmination = World.areas[i, j].culminationAltitude[Month.Loop(month)];
-        var eastPos = new Vector(i, j) + new Vector(new Vector().CompasstoAngle(Compass.East));
-        var westPos = new Vector(i, j) + new Vector(new Vector().CompasstoAngle(Compass.West));
+        var eastPos = new Vector(i, j) + new Vector(Compass.East);
+        var westPos = new Vector(i, j) + new Vector(Compass.West);
         var upPos = new Vector(i, j - 1);
         var downPos = new Vector(i, j + 1);
         var leftPos = new Vector(i - 1, j);
         var rightPos = new Vector(i + 1, j);
         // An atmosphere difference of 1 adds only 1/50000, so the cosine term dominates. At
         // culmination 0 it is +0.259; at 0.3125 it is 0, since cos(1.6π × 0.3125) = cos(π/2).
-        World.areas[i, j].EastWind = (float)((World.areas[eastPos.X, eastPos.Y].atmosphere - World.areas[westPos.X, westPos.Y].atmosphere) / (float)(50000) + (float)Math.Cos(culmination * Math.PI / 2 * 4 * 0.8) * Define.GENERAL_WIND_POWER);
+        World.areas[i, j].EastWind = (World.areas[eastPos.X, eastPos.Y].atmosphere - World.areas[westPos.X, westPos.Y].atmosphere) / Define.AREA_LENGTH + (float)Math.Cos(culmination * Math.PI / 2 * 4 * 0.8) * Define.GENERAL_WIND_POWER;
         // The vertical and horizontal parts add the tile's own tilt instead of a sun term.
-        World.areas[i, j].UpWind = (float)((World.areas[upPos.X, upPos.Y].atmosphere - World.areas[downPos.X, downPos.Y].atmosphere) / (float)(50000) + World.areas[i, j].UpTilt);
-        World.areas[i, j].LeftWind = (float)((World.areas[leftPos.X, leftPos.Y].atmosphere - World.areas[rightPos.X, rightPos.Y].atmosphere) / (float)(50000) + World.areas[i, j].LeftTilt);
+        World.areas[i, j].UpWind = (World.areas[upPos.X, upPos.Y].atmosphere - World.areas[downPos.X, downPos.Y].atmosphere) / Define.AREA_LENGTH + World.areas[i, j].UpTilt;
+        World.areas[i, j].LeftWind = (World.areas[leftPos.X, leftPos.Y].atmosphere - World.areas[rightPos.X, rightPos.Y].atmosphere) / Define.AREA_LENGTH + World.areas[i, j].LeftTilt;
     }
 }
 }

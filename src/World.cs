@@ -225,12 +225,10 @@ class World {
                 WorldDrawer.ProgDraw("ちけいをつくっています");
                 break;
             case WorldMakeState.RainySeasonMaking:
-                var mo1 = Month.Loop(nowMonth);
-                WorldDrawer.ProgDraw(mo1.ToString() + "がつのてんきをつくっています");
+                WorldDrawer.ProgDraw(Month.Loop(nowMonth).ToString() + "がつのてんきをつくっています");
                 break;
             case WorldMakeState.RainMaking:
-                var mo2 = Month.Loop(nowMonth);
-                WorldDrawer.ProgDraw(mo2.ToString() + "がつのあめをふらせています");
+                WorldDrawer.ProgDraw(Month.Loop(nowMonth).ToString() + "がつのあめをふらせています");
                 break;
             default:
                 var strings = new String[6];
@@ -274,7 +272,7 @@ class World {
                 // Twelve monthly kelvin values are averaged and truncated to whole °C; rainfall is
                 // summed over the year.
                 strings[4] = ("へいきんきおん　：" + ((int)(areas[Cursor.X, Cursor.Y].temperature.Average() - Define.ZERO_C)).ToString() + "℃");
-                strings[5] = ("ねんかんこうすい：" + ((int)(System.Linq.Enumerable.Sum(areas[Cursor.X, Cursor.Y].rainfall))).ToString() + "ｍｍ");
+                strings[5] = ("ねんかんこうすい：" + ((int)areas[Cursor.X, Cursor.Y].rainfall.Sum()).ToString() + "ｍｍ");
 
                 WorldDrawer.DrawWindow(1, 1, strings);
                 break;
