@@ -31,11 +31,9 @@ namespace LivingWorldDX
                         if (World.areas[next.X, next.Y].height < 0) break;
                         lower = next;
                     }
-                    int width = random.Next(2, 5);
-                    int height = random.Next(2, 6);
-                    // The arguments are passed as (height, width) into parameters named (width,
-                    // height), so the drawn width becomes the vertical extent.
-                    Castle(lower, height, width, random);
+                    int height = random.Next(Define.CASTLE_HEIGHT_MIN, Define.CASTLE_HEIGHT_MAX);
+                    int width = random.Next(Define.CASTLE_WIDTH_MIN, Define.CASTLE_WIDTH_MAX);
+                    Castle(lower, width, height, random);
                     var village = RoadLiner.Run(lower, 40);
                     World.areas[village.X, village.Y].isVillage = true;
                 }

@@ -144,8 +144,8 @@ namespace LivingWorldDX
                 #region ToVector2
                 // Both trackers start at 0, so the top position stays at (0,0) unless some height
                 // is above 0, and the bottom only moves for heights below 0.
-                int tmpm = 0, tmpl = 0;
-                Vector tmpmv = new Vector(), tmplv = new Vector();
+                int maximum = 0, minimum = 0;
+                Vector maximumPos = new Vector(), minimumPos = new Vector();
                 for (int i = 0; i < World.areas.GetLength(0); i++)
                 {
                     for (int j = 0; j < World.areas.GetLength(1); j++)
@@ -172,21 +172,21 @@ namespace LivingWorldDX
                             World.areas[i, j].isSea = false;
                         }
                         #region top / butom
-                        if (World.areas[i, j].height > tmpm)
+                        if (World.areas[i, j].height > maximum)
                         {
-                            tmpm = World.areas[i, j].height;
-                            tmpmv = new Vector(i, j);
+                            maximum = World.areas[i, j].height;
+                            maximumPos = new Vector(i, j);
                         }
-                        if (World.areas[i, j].height < tmpl)
+                        if (World.areas[i, j].height < minimum)
                         {
-                            tmpl = World.areas[i, j].height;
-                            tmplv = new Vector(i, j);
+                            minimum = World.areas[i, j].height;
+                            minimumPos = new Vector(i, j);
                         }
                         #endregion
                     }
                 }
-                World.top = tmpmv;
-                World.buttom = tmplv;
+                World.top = maximumPos;
+                World.buttom = minimumPos;
                 #endregion
 
                 return true;
@@ -277,22 +277,22 @@ namespace LivingWorldDX
                     if (HeightLand[i, j] == -1)
                     {
                         #region tmp
-                        Vector tmpa = new Vector(i, j);
-                        int tmp = new int[]
+                        Vector me = new Vector(i, j);
+                        int nearMax = new int[]
                         {
-                                HeightLand[(tmpa+new Vector(Angle.Up)).X,(tmpa+new Vector(Angle.Up)).Y],
-                                HeightLand[(tmpa+new Vector(Angle.Down)).X,(tmpa+new Vector(Angle.Down)).Y],
-                                HeightLand[(tmpa+new Vector(Angle.Left)).X,(tmpa+new Vector(Angle.Left)).Y],
-                                HeightLand[(tmpa+new Vector(Angle.Right)).X,(tmpa+new Vector(Angle.Right)).Y],
-                                HeightLand[(tmpa+new Vector(tmpa.CompasstoAngle(Compass.East))).X,(tmpa+new Vector(tmpa.CompasstoAngle(Compass.East))).Y],
-                                HeightLand[(tmpa+new Vector(tmpa.CompasstoAngle(Compass.West))).X,(tmpa+new Vector(tmpa.CompasstoAngle(Compass.West))).Y]
+                                HeightLand[(me+new Vector(Angle.Up)).X,(me+new Vector(Angle.Up)).Y],
+                                HeightLand[(me+new Vector(Angle.Down)).X,(me+new Vector(Angle.Down)).Y],
+                                HeightLand[(me+new Vector(Angle.Left)).X,(me+new Vector(Angle.Left)).Y],
+                                HeightLand[(me+new Vector(Angle.Right)).X,(me+new Vector(Angle.Right)).Y],
+                                HeightLand[(me+new Vector(me.CompasstoAngle(Compass.East))).X,(me+new Vector(me.CompasstoAngle(Compass.East))).Y],
+                                HeightLand[(me+new Vector(me.CompasstoAngle(Compass.West))).X,(me+new Vector(me.CompasstoAngle(Compass.West))).Y]
                         }.Max();
                         #endregion
                         // All six neighbours still unfilled leaves the cell at -1 for a later
                         // pass.
-                        if (tmp != -1)
+                        if (nearMax != -1)
                         {
-                            newAge[i, j] = tmp + tilt;
+                            newAge[i, j] = nearMax + tilt;
                         }
                     }
                 }

@@ -9,12 +9,12 @@ namespace LivingWorldDX
             for (int i = 0; i < World.plates.Length; i++)
             {
                 // The first five plates are ocean plates, the rest land.
-                bool flag = i < Define.OCEANIC_PLATES;
+                bool isOcean = i < Define.OCEANIC_PLATES;
                 float speed = (float)rand.NextDouble();
                 Vector centor = new Vector(rand.Next(World.areas.GetLength(0)), rand.Next(World.areas.GetLength(1)));
                 while (World.areas[centor.X, centor.Y].plateNumber != null)
                     centor = new Vector(rand.Next(World.areas.GetLength(0)), rand.Next(World.areas.GetLength(1)));
-                World.plates[i] = new Plate(flag, speed, centor, Naming.Run(rand.Next(2, 6), rand, 3));
+                World.plates[i] = new Plate(isOcean, speed, centor, Naming.Run(rand.Next(2, 6), rand, 3));
                 // Seeds the fill, each plate on a cell of its own.
                 World.areas[centor.X, centor.Y].plateNumber = i;
 

@@ -17,7 +17,7 @@ namespace LivingWorldDX
         int VilHandle, DViHandle, SViHandle, EViHandle, RivHandle, BrvHandle;
         /// <summary>
         /// One 16-piece castle sheet per region colour. Index 0 to 4 must follow the AreaColor
-        /// values used at line 534.
+        /// values, which BuildingDrawer uses as the index.
         /// </summary>
         int[][] CasDivHandle = new int[5][];
         /// <summary>

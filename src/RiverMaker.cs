@@ -19,8 +19,8 @@ namespace LivingWorldDX
             {
                 if (!World.plates[i].isOcean)
                 {
-                    // x is drawn but never read below, so it only advances the random sequence.
-                    int x = rnd.Next(Define.RIVER_LENGTH_MIN, Define.RIVER_LENGTH_MAX);
+                    // length is drawn but never read below, so it only advances the random sequence.
+                    int length = rnd.Next(Define.RIVER_LENGTH_MIN, Define.RIVER_LENGTH_MAX);
                     // World.LandList must be non-empty here, because Random.Next(0) returns 0 and
                     // indexing an empty list throws.
                     int d = rnd.Next(World.LandList.Count());
@@ -131,7 +131,7 @@ namespace LivingWorldDX
             Vector right = checking + Vector.Right;
             Vector left = checking + Vector.Left;
 
-            int[] array = new int[] {
+            int[] heights = new int[] {
                 World.areas[up.X,up.Y].height,
                 World.areas[down.X,down.Y].height,
                 World.areas[right.X,right.Y].height,
@@ -139,23 +139,23 @@ namespace LivingWorldDX
             };
 
 
-            Array.Sort(array);
+            Array.Sort(heights);
 
             for (int i = 0; i < 4; i++)
             {
-                if (!World.areas[up.X, up.Y].isRiver && World.areas[up.X, up.Y].height == array[i])
+                if (!World.areas[up.X, up.Y].isRiver && World.areas[up.X, up.Y].height == heights[i])
                 {
                     return up;
                 }
-                if (!World.areas[down.X, down.Y].isRiver && World.areas[down.X, down.Y].height == array[i])
+                if (!World.areas[down.X, down.Y].isRiver && World.areas[down.X, down.Y].height == heights[i])
                 {
                     return down;
                 }
-                if (!World.areas[right.X, right.Y].isRiver && World.areas[right.X, right.Y].height == array[i])
+                if (!World.areas[right.X, right.Y].isRiver && World.areas[right.X, right.Y].height == heights[i])
                 {
                     return right;
                 }
-                if (!World.areas[left.X, left.Y].isRiver && World.areas[left.X, left.Y].height == array[i])
+                if (!World.areas[left.X, left.Y].isRiver && World.areas[left.X, left.Y].height == heights[i])
                 {
                     return left;
                 }

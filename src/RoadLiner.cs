@@ -49,7 +49,7 @@ namespace LivingWorldDX
             Vector left = checking + Vector.Left;
 
 
-            Dictionary<int, int> dictionary = new Dictionary<int, int> {
+            Dictionary<int, int> heights = new Dictionary<int, int> {
                 {0,World.areas[up.X,up.Y].height},
                 {1,World.areas[down.X,down.Y].height},
                 {2,World.areas[right.X,right.Y].height},
@@ -58,7 +58,7 @@ namespace LivingWorldDX
 
             Vector[] vectors = { up, down, right, left };
             // A stable sort, so neighbours of equal height keep the order up, down, right, left.
-            foreach (var i in dictionary.OrderByDescending(i => i.Value))
+            foreach (var i in heights.OrderByDescending(i => i.Value))
             {
                 if (lowDiv(vectors[i.Key], check))
                 {

@@ -174,14 +174,14 @@ class Vector {
         if (distance == 0) {
             return new Vector();
         } else {
-            var vector = new Vector();
-            var vector2 = this * distance;
+            var result = new Vector();
+            var goal = this * distance;
             if (distance < 0)
                 distance = -distance;
             for (int i = 0; i < distance; i++)
-                vector += (vector2 - vector).Normal;
+                result += (goal - result).Normal;
 
-            return vector;
+            return result;
         }
     }
     /// <summary>
